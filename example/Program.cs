@@ -12,7 +12,7 @@ using UnityEngine.UI;
 public static class Scenes
 {
 	/// <summary>The objects of the scene that was built last, in the order they were made.</summary>
-	public static readonly List<GameObject> objects = new List<GameObject>();
+	static readonly List<GameObject> objects = new List<GameObject>();
 	static string built;
 
 	static void Main(string[] args)
@@ -64,8 +64,6 @@ public static class Scenes
 			return flag;
 		if (int.TryParse(text, out int number))
 			return number;
-		if (float.TryParse(text, out float value))
-			return value;
 		return Find(text).GetComponent<Collider>();
 	}
 
