@@ -217,10 +217,14 @@ public static class Scenes
 		level.Things = Many("Things", 3);
 		level.excavThings = Many("excavThings", 3);
 		level.truckThings = Many("truckThings", 3);
-		// The load pieces start hidden and emptied, as an earlier unload leaves them.
+		// The load pieces have colliders and start hidden and emptied, as an earlier unload leaves them.
 		foreach (GameObject load in level.truckThings)
 			for (int i = 0; i < 3; i++)
-				Make(load.name + "/piece" + i, false, load).transform.localScale = new Vector3(0, 0, 0);
+			{
+				GameObject piece = Make(load.name + "/piece" + i, false, load);
+				piece.transform.localScale = new Vector3(0, 0, 0);
+				piece.AddComponent<Collider>();
+			}
 		level.StreetBlack = Make("StreetBlack");
 		level.Street = Make("Street", true);
 		level.CompleteStreet = Make("CompleteStreet");

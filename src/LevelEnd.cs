@@ -7,18 +7,23 @@ public class LevelEnd : MonoBehaviour
 
 	public LevelManager LevelManager;
 
+	bool levelEnded;
+
     // Use this for initialization
     void Start()
     {
     }
 
     /// <summary>
-    /// Any collider that enters counts, because the tag is only logged. Every active vehicle is
-    /// frozen before the completion call so it cannot keep moving afterwards.
+    /// Only the first collider of one of the level's vehicles counts; the tag is only logged. Every
+    /// active vehicle is frozen before the completion call so it cannot keep moving afterwards.
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
         Debug.Log(other.gameObject.tag);
+	if (levelEnded || other.attachedRigidbody == null || System.Array.IndexOf (LevelManager.vehicles, other.attachedRigidbody.gameObject) < 0)
+		return;
+	levelEnded = true;
 	foreach(GameObject vehicle in LevelManager.vehicles)
 	    {
 		if(vehicle.activeInHierarchy)

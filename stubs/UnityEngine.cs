@@ -144,7 +144,21 @@ namespace UnityEngine
 	public class AudioSource : Behaviour { }
 	public class AudioClip : Object { }
 	public class Rigidbody : Component { public bool isKinematic; }
-	public class Collider : Component { }
+	public class Collider : Component
+	{
+		/// <summary>The Rigidbody on this object or on its nearest parent that has one.</summary>
+		public Rigidbody attachedRigidbody
+		{
+			get
+			{
+				Transform body = transform;
+				while (body != null && body.GetComponent<Rigidbody>() == null)
+					body = body.parent;
+				return body?.GetComponent<Rigidbody>();
+			}
+		}
+	}
+
 	public class MeshRenderer : Behaviour { public Material material; }
 	public class Material : Object { }
 

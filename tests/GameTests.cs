@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -210,9 +213,20 @@ public class GameTests
 	[Fact]
 	public void LevelFinishFreezesTheActiveVehiclesAndShowsTheEndScreen()
 	{
+		Level(4, "LevelEnd.OnTriggerEnter:truckThings0/piece0");
+		Assert.Equal("GamePlay", ActiveScene());
+
 		Level(2);
 		Rigidbody[] bodies = Enumerable.Range(0, 6).Select(i => Find("vehicles" + i).GetComponent<Rigidbody>()).ToArray();
-		Act("LevelEnd.OnTriggerEnter:vehicles1");
+		// Two vehicle colliders enter in one physics step, before the end screen loads.
+		GameObject finish = Scenes.Find("LevelEnd");
+		TextWriter stdout = Console.Out, log = new StringWriter();
+		Console.SetOut(log);
+		finish.SendMessage("OnTriggerEnter", Find("vehicles1").GetComponent<Collider>());
+		finish.SendMessage("OnTriggerEnter", Find("vehicles2").GetComponent<Collider>());
+		Console.SetOut(stdout);
+		Assert.Single(Regex.Matches(log.ToString(), "LoadScene: LevelComplete"));
+		Act("frame");
 		Assert.Equal(new[] { false, true, true, false, false, false }, bodies.Select(b => b.isKinematic));
 		Assert.Equal("LevelComplete", PlayerPrefs.GetString("LevelEnd"));
 		Assert.Equal("LevelComplete", ActiveScene());
