@@ -85,7 +85,7 @@ public class LevelCompleteScript : MonoBehaviour {
     /// After 0.5 s this chooses a selection scene from "mode". Any mode other than 1 or 2 loads
     /// nothing.
     /// </summary>
-    IEnumerator Delay_For_()
+    IEnumerator Delay_For_LevelSelection()
     {
         yield return new WaitForSeconds(0.5f);
         if (PlayerPrefs.GetInt("mode") == 1)

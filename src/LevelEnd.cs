@@ -35,7 +35,7 @@ public class LevelEnd : MonoBehaviour
 	Debug.Log ("LevelComplet");
     }
 
-    private void OnTriggerExit(Collider other_)
+    private void OnTriggerExit(Collider other)
     {
     }
 
