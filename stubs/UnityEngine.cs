@@ -151,10 +151,10 @@ namespace UnityEngine
 		{
 			get
 			{
-				Transform body = transform;
-				while (body != null && body.GetComponent<Rigidbody>() == null)
-					body = body.parent;
-				return body?.GetComponent<Rigidbody>();
+				for (Transform t = transform; t != null; t = t.parent)
+					if (t.GetComponent<Rigidbody>() is Rigidbody body)
+						return body;
+				return null;
 			}
 		}
 	}
